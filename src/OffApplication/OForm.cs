@@ -181,6 +181,7 @@ namespace OffApplication {
 			pm.MenuCommands.Insert(0, new MenuCommand("置顶",delegate(object sender,EventArgs e){
 				((MenuCommand)sender).Checked = checkBox1.Checked = !checkBox1.Checked;
 			}));
+			pm.MenuCommands[0].Checked = checkBox1.Checked;
 			pm.MenuCommands.Insert(1, new MenuCommand("转到答案", delegate(object sender,EventArgs e) { OpenURL(); }));
 			// A command whose text is "-" is drawn as a separator below the two custom items.
 			pm.MenuCommands.Insert(2, new MenuCommand("-"));

@@ -147,7 +147,7 @@ else Command.CommandText=value;
 public string this[string index]{
 get{
 string s="@"+index;
-return Command.Parameters[s].ToString();
+return Command.Parameters[s].Value.ToString();
 }set{
 if(!OnCommand) return;
 string s="@"+index;
