@@ -234,9 +234,10 @@ namespace Crownwood.Magic.Docking {
 		/// </summary>
 		internal Form Floating;
 		/// <summary>
-		/// The tabs, the caption and its close button
+		/// The tabs, and the caption bar with its close button
 		/// </summary>
 		private TabStrip tabs = new TabStrip();
+		private Panel bar = new Panel();
 		private Label caption = new Label();
 		private Button close = new Button();
 
@@ -246,18 +247,22 @@ namespace Crownwood.Magic.Docking {
 		internal WindowContent(DockingManager manager, State state) {
 			this.manager = manager;
 			this.state = state;
-			close.Text = "×";
+			close.Text = "X";
 			close.Dock = DockStyle.Right;
-			close.Width = 20;
+			close.Width = 24;
+			close.FlatStyle = FlatStyle.Flat;
+			close.BackColor = SystemColors.Control;
 			close.Click += new EventHandler(OnClose);
-			caption.Dock = DockStyle.Top;
-			caption.Height = 20;
+			caption.Dock = DockStyle.Fill;
 			caption.BackColor = SystemColors.ActiveCaption;
-			caption.Controls.Add(close);
+			bar.Dock = DockStyle.Top;
+			bar.Height = 24;
+			bar.Controls.Add(caption);
+			bar.Controls.Add(close);
 			tabs.Dock = DockStyle.Fill;
 			tabs.SelectedIndexChanged += new EventHandler(OnSelected);
 			Controls.Add(tabs);
-			Controls.Add(caption);
+			Controls.Add(bar);
 			caption.MouseUp += new MouseEventHandler(manager.OnMouseUp);
 			tabs.MouseUp += new MouseEventHandler(manager.OnMouseUp);
 		}
@@ -320,7 +325,7 @@ namespace Crownwood.Magic.Docking {
 		}
 
 		/// <summary>
-		/// Floats it in a window of its own, owned by the main form, or docks it back
+		/// Floats it in a window of its own beside the main form's others, owned by it, with room for the content's size, or docks it back
 		/// </summary>
 		internal void Float(bool floating, Size size) {
 			if (floating == (Floating != null))
@@ -330,9 +335,15 @@ namespace Crownwood.Magic.Docking {
 				Floating.FormBorderStyle = FormBorderStyle.SizableToolWindow;
 				Floating.ControlBox = false;
 				Floating.ShowInTaskbar = false;
-				Floating.ClientSize = size;
+				Floating.ClientSize = new Size(size.Width, size.Height + bar.Height + tabs.DisplayRectangle.Top);
 				Floating.Text = caption.Text;
-				Floating.Owner = manager.Container.FindForm();
+				Form owner = manager.Container.FindForm();
+				int right = owner.Right;
+				foreach (Form f in owner.OwnedForms)
+					right = Math.Max(right, f.Right);
+				Floating.StartPosition = FormStartPosition.Manual;
+				Floating.Location = new Point(right, owner.Top);
+				Floating.Owner = owner;
 				Floating.Controls.Add(this);
 				Dock = DockStyle.Fill;
 				Floating.Show();
