@@ -75,6 +75,7 @@ public class SqlDataTests : UI {
 	public void TableAndRowsPlaceholdersAreReplaced() {
 		sqlData sq = new sqlData(file);
 		sq.SQLTable = "poj";
+		sq.SQLRows = "pid,ptitle,pbody,AC,SM";
 		try {
 			Assert.Equal("括号匹配", sq.ExecuteFirst("SELECT ptitle FROM [TABLE] WHERE pid=1002"));
 			sq.Execute("SELECT ROWS FROM [TABLE] WHERE pid=1002");

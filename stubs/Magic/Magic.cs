@@ -46,6 +46,9 @@ namespace Crownwood.Magic.Docking {
 	/// 停靠管理：把内容放进容器里的窗口内容
 	/// </summary>
 	public class DockingManager {
+		/// <summary>
+		/// The handlers of the events
+		/// </summary>
 		public delegate void ContextMenuHandler(PopupMenu pm, CancelEventArgs cea);
 		public delegate void ContentHidingHandler(Content c, CancelEventArgs cea);
 		public delegate void SaveCustomConfigHandler(XmlTextWriter xmlOut);
