@@ -49,7 +49,7 @@ public class DialogTests : UI {
 		Assert.True(Main.Shows(f.Pane("poj 1001 区间求和")));
 		Field<TextBox>(n, "textBox1").Text = "没有这个词";
 		Click(n, "button1");
-		Assert.Equal(0, l.Items.Count);
+		Assert.Empty(l.Items);
 	}
 
 	[Fact]

@@ -31,7 +31,7 @@ public class OFormTests : UI {
 		Offline.sq.DataSource = file + ".none";
 		Main f = new Main();
 		Assert.False(Offline.Finish);
-		Assert.Equal(0, Field<TreeView>(f, "OTrees").Nodes.Count);
+		Assert.Empty(Field<TreeView>(f, "OTrees").Nodes);
 	}
 
 	[Fact]
@@ -108,7 +108,7 @@ public class OFormTests : UI {
 		Assert.True(Main.Shows(f.Pane("poj 1002 答案")));
 		f.Open("hdu", 1001);
 		Field<ComboBox>(f, "OL").Text = "zoj";
-		f.Menu().MenuCommands["转到答案"].PerformClick();
+		f.RightClick().MenuCommands["转到答案"].PerformClick();
 		Assert.True(Main.Shows(f.Pane("hdu 1001 答案")));
 	}
 
@@ -116,7 +116,7 @@ public class OFormTests : UI {
 	public void MenuShowsAndHidesThePanesAndListBringsTheListBack() {
 		Main f = new Main();
 		f.Open("hdu", 1000);
-		PopupMenu pm = f.Menu();
+		PopupMenu pm = f.RightClick();
 		string texts = "";
 		foreach (MenuCommand c in pm.MenuCommands)
 			texts += c.Text + "|";
@@ -124,11 +124,11 @@ public class OFormTests : UI {
 		pm.MenuCommands["关闭全部"].PerformClick();
 		foreach (Content c in f.Docking.Contents)
 			Assert.False(Main.Shows(c));
-		Assert.False(f.Menu().MenuCommands["列表"].Checked);
-		f.Menu().MenuCommands["显示全部"].PerformClick();
+		Assert.False(f.RightClick().MenuCommands["列表"].Checked);
+		f.RightClick().MenuCommands["显示全部"].PerformClick();
 		foreach (Content c in f.Docking.Contents)
 			Assert.True(Main.Shows(c));
-		f.Menu().MenuCommands["列表"].PerformClick();
+		f.RightClick().MenuCommands["列表"].PerformClick();
 		Assert.False(Main.Shows(f.Pane("列表")));
 		Click(f, "button4");
 		Assert.True(Main.Shows(f.Pane("列表")));
@@ -152,11 +152,11 @@ public class OFormTests : UI {
 		Main f = new Main();
 		Field<CheckBox>(f, "checkBox1").Checked = true;
 		Assert.True(f.TopMost);
-		PopupMenu pm = f.Menu();
+		PopupMenu pm = f.RightClick();
 		Assert.True(pm.MenuCommands["置顶"].Checked);
 		pm.MenuCommands["置顶"].PerformClick();
 		Assert.False(f.TopMost);
-		Assert.False(f.Menu().MenuCommands["置顶"].Checked);
+		Assert.False(f.RightClick().MenuCommands["置顶"].Checked);
 	}
 
 	[Fact]
@@ -173,7 +173,7 @@ public class OFormTests : UI {
 			}
 			Thread.Sleep(100);
 		}
-		Assert.True(false, "notepad did not start");
+		Assert.Fail("notepad did not start");
 	}
 
 	/// <summary>

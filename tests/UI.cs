@@ -140,7 +140,7 @@ public class Main : OForm {
 	/// <summary>
 	/// Right-clicks the container and returns the menu, cancelled before it shows
 	/// </summary>
-	public PopupMenu Menu() {
+	public PopupMenu RightClick() {
 		PopupMenu menu = null;
 		DockingManager.ContextMenuHandler h = delegate(PopupMenu pm, CancelEventArgs cea) {
 			menu = pm;

@@ -80,12 +80,13 @@ namespace OffApplication {
 			sq.Sql = "SELECT name,cn,min,max FROM judge";
 			sq.Execute();
 			while (sq.DataReader.Read()) {
+				string name = sq.DataReader["name"].ToString();
 				OJ j = new OJ();
 				j.cn = sq.DataReader["cn"] as string;
 				j.min = (int)sq.DataReader["min"];
 				j.max = (int)sq.DataReader["max"];
-				keys.Add(sq.DataReader["name"].ToString());
-				ACM[keys[keys.Count - 1]] = j;
+				keys.Add(name);
+				ACM[name] = j;
 			}
 			ACMSTR = keys.ToArray();
 			Finish = true;

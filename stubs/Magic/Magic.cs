@@ -166,10 +166,6 @@ namespace Crownwood.Magic.Docking {
 	/// </summary>
 	public class Content {
 		/// <summary>
-		/// The manager
-		/// </summary>
-		private DockingManager manager;
-		/// <summary>
 		/// The window content it shows in, or showed in last
 		/// </summary>
 		internal WindowContent wc;
@@ -202,7 +198,6 @@ namespace Crownwood.Magic.Docking {
 		/// Initializes a new instance of the manager
 		/// </summary>
 		public Content(DockingManager manager) {
-			this.manager = manager;
 		}
 
 		/// <summary>
