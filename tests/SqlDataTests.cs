@@ -19,6 +19,9 @@ public class SqlDataTests : UI {
 			sqlData.GlobalDataSource = "~/" + Path.GetFileName(file);
 			sqlData g = new sqlData();
 			Assert.Equal(3L, g.ExecuteFirst("SELECT count(*) FROM judge"));
+			g.ExecuteNone("DELETE FROM judge");
+			g.DataSource = file;
+			Assert.Equal(3L, g.ExecuteFirst("SELECT count(*) FROM judge"));
 			g.Close();
 		} finally {
 			File.Delete(there);
@@ -39,13 +42,14 @@ public class SqlDataTests : UI {
 	[Fact]
 	public void NamedParametersAreBoundRemovedAndCleared() {
 		sqlData sq = new sqlData(file);
-		sq.Sql = "SELECT @s,@i,@b,@d,@v";
+		sq.Sql = "SELECT @s,@i,@b,@d,@v,typeof(@t)";
 		sq.Add("s", "文字");
 		sq.Add("i", 7);
 		sq.Add("b", true);
 		sq.Add("d", new DateTime(2000, 1, 1));
 		sq["v"] = "a";
 		sq["v"] = "b";
+		sq.Add("t", "5", sqlData.Type.Int);
 		Assert.Equal("b", sq["v"]);
 		sq.Execute();
 		sq.DataReader.Read();
@@ -54,6 +58,7 @@ public class SqlDataTests : UI {
 		Assert.Equal(1L, sq.DataReader[2]);
 		Assert.Equal(36526.0, sq.DataReader[3]);
 		Assert.Equal("b", sq.DataReader[4]);
+		Assert.Equal("integer", sq.DataReader[5]);
 		sq.Remove("v");
 		Assert.False(sq.Command.Parameters.Contains("@v"));
 		sq.Clear();
@@ -67,8 +72,11 @@ public class SqlDataTests : UI {
 		Assert.Equal(199L, sq.ExecuteFirst("SELECT sum(AC) FROM hdu"));
 		Assert.Equal(1, sq.ExecuteForOnce("DELETE FROM hdu WHERE pid=1000"));
 		Assert.Equal(0, sq.State);
+		sq.Sql = "DELETE FROM hdu WHERE pid=@pid";
+		sq.Add("pid", 1001);
+		Assert.Equal(1, sq.ExecuteForOnce());
 		sq.Open();
-		Assert.Equal(3L, sq.ExecuteFirst("SELECT count(*) FROM hdu"));
+		Assert.Equal(2L, sq.ExecuteFirst("SELECT count(*) FROM hdu"));
 	}
 
 	[Fact]
@@ -125,5 +133,7 @@ public class SqlDataTests : UI {
 		sq.DataSet.Update(ds.Tables["zoj"]);
 		Assert.Equal(4L, sq.ExecuteFirst("SELECT count(*) FROM zoj"));
 		Assert.Equal("改过的题", sq.ExecuteFirst("SELECT ptitle FROM zoj WHERE pid=1001"));
+		sq.DataSet.FillTable("judge", "name");
+		Assert.Equal(3, sq.DataSet.DataSet.Tables["judge"].Rows.Count);
 	}
 }

@@ -269,9 +269,9 @@ namespace OffApplication {
 
 			c.BringToFront();
 			c.CloseButton = true;
-			// A handler is added on every new page. When several pages share the same window
-			// content, the handler is attached once per page, and OnClick runs that many times
-			// when a control is removed.
+			// The handler is taken off before it is added, so a window content shared by several
+			// pages holds it once and OnClick runs once when a control is removed.
+			wc.ControlRemoved -= new ControlEventHandler(OnClick);
 			wc.ControlRemoved += new ControlEventHandler(OnClick);
 
 
@@ -306,6 +306,7 @@ namespace OffApplication {
 
 			c.BringToFront();
 			c.CloseButton = true;
+			wc.ControlRemoved -= new ControlEventHandler(OnClick);
 			wc.ControlRemoved += new ControlEventHandler(OnClick);
 
 
@@ -746,9 +747,10 @@ namespace OffApplication {
 						}
 						OTrees.Nodes.Add(tn);
 					} catch (Exception) {
-						// A read failure stops building the whole tree. Judges not yet added are
-						// skipped, and the failing judge's node is never added.
-						return;
+						// A read failure is shown, and the failing judge's node is not added; the
+						// judges after it are still built.
+						MessageBox.Show(this, "读取错误", "错误");
+						continue;
 					}
 				}
 

@@ -50,13 +50,13 @@ else return FilePath;
 }///<summary>构建函数.不指定数据源，使用程序已有的全局连接</summary>
 public sqlData(){_datasource="[U]";
 _connstring="provider=Microsoft.Jet.OLEDB.4.0;data source="+_datasource;
-if(__connstring!=null) Connection=new System.Data.OleDb.OleDbConnection(_connstring=__connstring);
+if(__connstring!=null){_datasource=__datasource; Connection=new System.Data.OleDb.OleDbConnection(_connstring=__connstring);}
 else Connection=new System.Data.OleDb.OleDbConnection();
 }
 //数据库的连接文件地址，用户名和密码
 public sqlData(string dataSource,string username,string psd){
 _datasource=ServerPath(dataSource);
-_connstring="provider=Microsoft.Jet.OLEDB.4.0;data source="+_datasource+";username="+username+";password="+psd;
+_connstring="provider=Microsoft.Jet.OLEDB.4.0;data source="+_datasource+";User ID="+username+";Password="+psd;
 Connection=new System.Data.OleDb.OleDbConnection(_connstring);
 }
 //关闭连接，重置变量为null
@@ -79,7 +79,7 @@ case 0: Close();break;}}
 }
 public void SetString(string datasource,string username,string psd){
 datasource=ServerPath(datasource);
-_connstring="provider=Microsoft.Jet.OLEDB.4.0;data source="+datasource+";username="+username+";password="+psd;
+_connstring="provider=Microsoft.Jet.OLEDB.4.0;data source="+datasource+";User ID="+username+";Password="+psd;
 _datasource=datasource;
 Close() ; Connection.ConnectionString=_connstring ; Open();}
 public void SetString(string datasource,string psd){
@@ -94,7 +94,7 @@ if(Connection.State==System.Data.ConnectionState.Closed){
 try{
 Connection.Open();}
 catch(Exception ex){Error=ex;return false;}
-Command=Connection.CreateCommand();}return true;}
+if(Command==null) Command=Connection.CreateCommand();}return true;}
 //以显示方式的SQL命令打开
 public bool Open(string sqlcon){
 if(Connection.State==System.Data.ConnectionState.Closed){
@@ -193,12 +193,12 @@ Command.Parameters["@"+index].Value=f;
 ///<summary>本方法以sqlData.Type枚举作为值的类型</summary>
 public void Add(string index,Object f,Type type){
 if(!OnCommand) return;
-Command.Parameters.AddWithValue("@"+index,type);
+Command.Parameters.Add("@"+index,(System.Data.OleDb.OleDbType)type);
 Command.Parameters["@"+index].Value=f;}
 ///<summary>本方法重载处理以OleDb类型给出的参数</summary>
 public void Add(string index,Object f,System.Data.OleDb.OleDbType type){
 if(!OnCommand) return;
-Command.Parameters.AddWithValue("@"+index,type);
+Command.Parameters.Add("@"+index,type);
 Command.Parameters["@"+index].Value=f;
 }
 public enum Type{String=201,Bool=11,Chars=200,Int=3,LongInt=21,Double=5,ShortInt=2,Float=4,Byte=205,Char=129,WChar=203,Time=135,ShortTime=134,Date=133,Empty=0,Null=0,Sign=16,Object=12,Number=131,Filetime=64,Guid=72,Error=10,Currency=6}
@@ -206,7 +206,7 @@ public enum Type{String=201,Bool=11,Chars=200,Int=3,LongInt=21,Double=5,ShortInt
 public System.Data.OleDb.OleDbDataReader Execute(){
 ReaderClose();
 try{DataReader=Command.ExecuteReader();}
-catch(Exception ex){Error=ex;}
+catch(Exception ex){DataReader=null;Error=ex;}
 return DataReader;
 }//Open()之后可以直接调用Execute()
 ///<summary>将{名字}替换为日期格式#名字#，{NOW}替换为当前时间</summary>
@@ -281,7 +281,7 @@ return s;
 public class RecordDataSet:sqlData{
 public System.Data.OleDb.OleDbDataAdapter DataAdapter;
 private System.Data.OleDb.OleDbCommandBuilder CommandBuilder;
-public System.Data.DataSet DataSet;
+public System.Data.DataSet DataSet=new System.Data.DataSet();
 public RecordDataSet(System.Data.OleDb.OleDbConnection connection){
 Connection=connection;
 DataAdapter=new System.Data.OleDb.OleDbDataAdapter();
@@ -304,12 +304,12 @@ get{
 return DataAdapter.SelectCommand.CommandText;
 }
 set{
-string s=value.ToUpper();
-if(s.Contains("SELECT"))
+string s=value.ToUpper().TrimStart();
+if(s.StartsWith("SELECT"))
 SelectCommand=value;
-else if(s.Contains("UPDATE"))
+else if(s.StartsWith("UPDATE"))
 UpdateCommand=value;
-else if(s.Contains("DELETE"))
+else if(s.StartsWith("DELETE"))
 DeleteCommand=value;
 else
 InsertCommand=value;

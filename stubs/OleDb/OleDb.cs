@@ -210,10 +210,34 @@ namespace System.Data.OleDb {
 		}
 
 		/// <summary>
-		/// Adds a parameter; SQLite takes its type from the value
+		/// Adds a parameter of the given type; the value is turned into it when bound
 		/// </summary>
 		public void Add(string name, OleDbType type) {
-			inner.Add(new SqliteParameter(name));
+			inner.Add(new SqliteParameter(name, DbTypeOf(type)));
+		}
+
+		/// <summary>
+		/// The DbType of an ADO type value; one with no match goes by its value
+		/// </summary>
+		private static DbType DbTypeOf(OleDbType type) {
+			switch ((int)type) {
+				case 2: case 16: return DbType.Int16;
+				case 3: return DbType.Int32;
+				case 4: return DbType.Single;
+				case 5: return DbType.Double;
+				case 6: return DbType.Currency;
+				case 11: return DbType.Boolean;
+				case 19: return DbType.UInt32;
+				case 20: return DbType.Int64;
+				case 21: return DbType.UInt64;
+				case 72: return DbType.Guid;
+				case 131: return DbType.Decimal;
+				case 133: case 135: return DbType.DateTime;
+				case 134: return DbType.Time;
+				case 128: case 204: case 205: return DbType.Binary;
+				case 129: case 130: case 200: case 201: case 202: case 203: return DbType.String;
+				default: return DbType.Object;
+			}
 		}
 
 		/// <summary>
