@@ -328,7 +328,6 @@ namespace OffApplication {
 			dockingManager.ContentHiding += new DockingManager.ContentHidingHandler(OnContentHiding);
 			dockingManager.SaveCustomConfig += new DockingManager.SaveCustomConfigHandler(OnSaveConfig);
 			dockingManager.LoadCustomConfig += new DockingManager.LoadCustomConfigHandler(OnLoadConfig);
-			int a = 0; a++;
 		}
 
 		/// <summary>
