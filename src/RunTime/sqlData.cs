@@ -25,15 +25,15 @@ get{return __connstring;} set{ __connstring=__datasource=value;}}
 //回调函数回调后会自动设置本属性
 public Exception Error{
 get{return _error;}
-set{ _error=value; if(r!=null) r(this,_error);}
+set{ _error=value; if(_errorevent!=null) _errorevent(this,_error);}
 }
 public delegate void ErrorDelegateEvent(object Sender,Exception Error);
 //发生错误后的回调事件
 public event ErrorDelegateEvent ErrorEvent{
-add{ r+=value;}
-remove{ r-=value;}
+add{ _errorevent+=value;}
+remove{ _errorevent-=value;}
 }
-private ErrorDelegateEvent r;
+private ErrorDelegateEvent _errorevent;
 //用于SQL兼容
 public bool SQLFormat=false;
 //默认用[TABLE]表示用SQL内建表的列，而ROWS则默认表示列;用户也可以用其他符号代替，并设置对应的属性SQLTableName，SQLRowsName替换
